@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class Menu_Principal : MonoBehaviour {
+
+	public GameObject telaCostumes;
+	public GameObject telaHistoria;
+
+	/// <summary>
+	/// Loads by scene name, which must be listed in the build settings.
+	/// </summary>
+	public void IniciarJogo() {
+		SceneManager.LoadScene("Andar_1");
+	}
+
+	public void Creditos() {
+
+	}
+
+	public void FecharJogo() {
+		Application.Quit();
+	}
+
+	public void Costumes() {
+		telaCostumes.SetActive(true);
+	}
+
+	public void Historia() {
+		telaHistoria.SetActive(true);
+	}
+}
