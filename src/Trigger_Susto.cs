@@ -34,7 +34,6 @@ public class Trigger_Susto : MonoBehaviour
     }
     void AtivarSusto(){
         Sustos sust = GameObject.FindWithTag("GameController").GetComponent<Sustos>();
-        // BenheiroAndar2 has no case, so it sets off nothing.
         switch(lugarSusto)
         {
             case Lugares.SalaPrincipal:
@@ -66,6 +65,9 @@ public class Trigger_Susto : MonoBehaviour
                 break;
             case Lugares.Banheiro:
                 sust.Banheiro();
+                break;
+            case Lugares.BenheiroAndar2:
+                sust.BanheiroAndar2();
                 break;
             case Lugares.Biblioteca:
                 sust.Biblioteca();
