@@ -24,6 +24,11 @@ public class LuzPiscando : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // Only the dining-room scare sets piscar; without it the light holds.
+        if(!piscar)
+        {
+            return;
+        }
         // Step and limit both scale by frequencia, so toggles come about one second apart: at 0.4,
         // tempo gains 0.4 per second.
         tempo += Time.deltaTime*frequencia;
@@ -42,7 +47,7 @@ public class LuzPiscando : MonoBehaviour
         }
 
         tempoPiscando += Time.deltaTime;
-        // Every 10 seconds, the light ends forced on.
+        // After 10 seconds of flicker, the light ends forced on.
         if(tempoPiscando > 10)
         {
             tempoPiscando = 0;
