@@ -6,6 +6,7 @@ public class Menu_Principal : MonoBehaviour {
 
 	public GameObject telaCostumes;
 	public GameObject telaHistoria;
+	public GameObject telaCreditos;
 
 	/// <summary>
 	/// Loads by scene name, which must be listed in the build settings.
@@ -15,7 +16,7 @@ public class Menu_Principal : MonoBehaviour {
 	}
 
 	public void Creditos() {
-
+		telaCreditos.SetActive(true);
 	}
 
 	public void FecharJogo() {
