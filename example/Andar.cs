@@ -2,7 +2,6 @@
 // hold, wires their public fields as the Inspector would, then runs a step for each line of input
 // and prints what the step changed.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;

@@ -170,7 +170,7 @@ public static class Engine {
         Input.key = key;
         Input.click = click;
         Time.deltaTime = seconds * Time.timeScale;
-        clock += (long)Math.Round(Time.deltaTime * 1e6);
+        clock += Microseconds(Time.deltaTime);
         var waiting = routines.ToArray();
         var scripts = objects.Where(o => o.activeSelf).SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(m => m.enabled).ToArray();
         foreach (var script in scripts.Where(m => !m.started)) {
@@ -186,8 +186,10 @@ public static class Engine {
     }
 
     internal static void Run(MonoBehaviour owner, IEnumerator routine) {
-        if (routine.MoveNext()) routines.Add((owner, routine, clock + (routine.Current is WaitForSeconds w ? (long)Math.Round(w.seconds * 1e6) : 0)));
+        if (routine.MoveNext()) routines.Add((owner, routine, clock + (routine.Current is WaitForSeconds w ? Microseconds(w.seconds) : 0)));
     }
+
+    static long Microseconds(float seconds) => (long)Math.Round(seconds * 1e6);
 
     // Unity calls a message method by name, public or not.
     internal static void Send(MonoBehaviour script, string methodName, params object[] args) {
