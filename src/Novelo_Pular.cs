@@ -3,7 +3,7 @@ using System;
 
 public class Novelo_Pular : MonoBehaviour
 {
-    public static bool pular = true;
+    public static bool pular = false;
     private float tempo;
 
     // Update is called once per frame

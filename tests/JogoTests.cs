@@ -12,7 +12,6 @@ public class JogoTests {
     public JogoTests() {
         Console.SetOut(saida);
         LuzPiscando.piscar = false;
-        Novelo_Pular.pular = true;
         Trigger_Susto.sequenciaForaRandom = 0;
         Andar.Montar();
         Passos("wait 0.02");
@@ -103,7 +102,7 @@ public class JogoTests {
     [Fact]
     public void NoveloPulaACadaSegundoSoDepoisDaEntrada() {
         var corpo = Objeto("Novelo").GetComponent<Rigidbody>();
-        Novelo_Pular.pular = false;
+        // Only this test sets pular, so it starts from the script's own first value.
         Passos("BotaoTutorial", "wait 2");
         AteAcertar("Entrada");
         Passos("wait 0.9");
